@@ -37,14 +37,13 @@ partial class MainClass
 		Assembly target = Assembly.GetEntryAssembly();
 		Produire.ScriptEngine.SetMessageNotifierName("Produire.ConsoleMessageNotifier, Produire.Core, Version=0.1.0.0, Culture=neutral, PublicKeyToken=cdfd51753ea89a11");
 		se = new Produire.ScriptEngine();
-		Produire.ScriptEngine s = se;
-		s.ApplicationArguments = cmds;
-		s.SetDreamer();
-		s.SetDebugHost( new Produire.Debugger.ConsoleDebugger() );
+		se.ApplicationArguments = cmds;
+		se.SetDreamer();
+		se.SetDebugHost( new Produire.Debugger.ConsoleDebugger() );
 		Produire.ProduireFile file = Produire.ProduireFile.Load(target,"OCRCapture", "OCRCapture.rdrx" );
 		if( file != null )
 		{
-			s.Run( file, pm );
+			se.Run( file, pm );
 		}
 	}
 	[STAThread]
